@@ -162,10 +162,9 @@ namespace Dermo
                 }
                 if (gameTime.TotalGameTime.Seconds >= 22)
                 {
-                    // Disposes the sound and the game at 22 seconds; Program also disposes the
-                    // game after Run returns.
+                    // Disposes the sound and ends Run at 22 seconds; Program then disposes the game.
                     backaraa.Dispose();
-                    this.Dispose();
+                    Exit();
                 }
             }
             base.Update(gameTime);
