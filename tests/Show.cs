@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Dermo.Tests
+{
+    /// <summary>
+    /// Runs the show once, as Program.RunGame does (new Game1, Run, Dispose), and notes what it
+    /// does. MonoGame sets its sound up only once a process, so one run serves every test of it.
+    /// This component sees each update and frame after Game1's own, through Game1's base.Update
+    /// and base.Draw.
+    /// </summary>
+    public sealed class Show : DrawableGameComponent
+    {
+        public bool FullScreen, SoundDisposedAtEnd;
+        public Point BackBuffer, Window;
+        public object[] Assets;
+        // Each sprite's arrival: game time, and the milliseconds the update steps counted since the last.
+        public readonly List<(double at, int ms)> Spawns = new List<(double, int)>();
+        public Color[] At12s, At13s;
+        public double LastUpdate;
+        public Exception RunError;
+        int ms, count = 1;
+
+        public Show() : base(new Game1())
+        {
+            Game.Components.Add(this);
+            try
+            {
+                Game.Run();
+                Game.Dispose();
+            }
+            catch (Exception e)
+            {
+                RunError = e;
+            }
+        }
+
+        public override void Update(GameTime gameTime)
+        {
+            if (Assets == null)
+            {
+                FullScreen = Field<GraphicsDeviceManager>(Game, "graphics").IsFullScreen;
+                BackBuffer = new Point(GraphicsDevice.PresentationParameters.BackBufferWidth, GraphicsDevice.PresentationParameters.BackBufferHeight);
+                Window = Game.Window.ClientBounds.Size;
+                Assets = new object[] { Field<Texture2D>(Game, "texture"), Field<Texture2D>(Game, "korv"),
+                    Field<Texture2D>(Game, "ollonBollen"), Field<Texture2D>(Game, "barapa"), Field<Texture2D>(Game, "papa"),
+                    Field<Texture2D>(Game, "padipom"), Field<SoundEffect>(Game, "backaraa") };
+            }
+            ms += gameTime.ElapsedGameTime.Milliseconds;
+            int now = Field<List<Sak>>(Game, "saker").Count;
+            if (now != count)
+            {
+                Spawns.Add((gameTime.TotalGameTime.TotalMilliseconds, now == count + 1 ? ms : -1));
+                count = now;
+                ms = 0;
+            }
+            LastUpdate = gameTime.TotalGameTime.TotalSeconds;
+            SoundDisposedAtEnd = Field<SoundEffect>(Game, "backaraa").IsDisposed;
+        }
+
+        public override void Draw(GameTime gameTime)
+        {
+            if (At12s == null && gameTime.TotalGameTime.TotalSeconds >= 12.5)
+                At12s = BackBufferData();
+            if (At13s == null && gameTime.TotalGameTime.TotalSeconds >= 13.5)
+                At13s = BackBufferData();
+        }
+
+        Color[] BackBufferData()
+        {
+            var pixels = new Color[1920 * 1080];
+            GraphicsDevice.GetBackBufferData(pixels);
+            return pixels;
+        }
+
+        public static T Field<T>(object owner, string name) =>
+            (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+        public static void SetField(object owner, string name, object value) =>
+            owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(owner, value);
+    }
+}
