@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
@@ -8,17 +9,16 @@ using Microsoft.Xna.Framework.Graphics;
 namespace Dermo.Tests
 {
     /// <summary>
-    /// Runs the show once, as Program.RunGame does (new Game1, Run, Dispose), and notes what it
-    /// does. MonoGame sets its sound up only once a process, so one run serves every test of it.
-    /// This component sees each update and frame after Game1's own, through Game1's base.Update
-    /// and base.Draw.
+    /// Runs the show once, as Program.RunGame does, and notes what it does: MonoGame sets its sound
+    /// up once a process, so one run serves every test of it. Game1's base.Update and base.Draw
+    /// call this component after Game1's own work in each update and frame.
     /// </summary>
     public sealed class Show : DrawableGameComponent
     {
-        public bool FullScreen, SoundDisposedAtEnd;
+        public bool FullScreen, SoundDisposed;
         public Point BackBuffer, Window;
         public object[] Assets;
-        // Each sprite's arrival: game time, and the milliseconds the update steps counted since the last.
+        // Each sprite's arrival: game time, and the milliseconds the updates counted since the last.
         public readonly List<(double at, int ms)> Spawns = new List<(double, int)>();
         public Color[] At12s, At13s;
         public double LastUpdate;
@@ -46,35 +46,27 @@ namespace Dermo.Tests
                 FullScreen = Field<GraphicsDeviceManager>(Game, "graphics").IsFullScreen;
                 BackBuffer = new Point(GraphicsDevice.PresentationParameters.BackBufferWidth, GraphicsDevice.PresentationParameters.BackBufferHeight);
                 Window = Game.Window.ClientBounds.Size;
-                Assets = new object[] { Field<Texture2D>(Game, "texture"), Field<Texture2D>(Game, "korv"),
-                    Field<Texture2D>(Game, "ollonBollen"), Field<Texture2D>(Game, "barapa"), Field<Texture2D>(Game, "papa"),
-                    Field<Texture2D>(Game, "padipom"), Field<SoundEffect>(Game, "backaraa") };
+                Assets = typeof(Game1).GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Where(f => f.FieldType == typeof(Texture2D) || f.FieldType == typeof(SoundEffect))
+                    .Select(f => f.GetValue(Game)).ToArray();
             }
             ms += gameTime.ElapsedGameTime.Milliseconds;
             int now = Field<List<Sak>>(Game, "saker").Count;
             if (now != count)
             {
                 Spawns.Add((gameTime.TotalGameTime.TotalMilliseconds, now == count + 1 ? ms : -1));
-                count = now;
-                ms = 0;
+                (count, ms) = (now, 0);
             }
             LastUpdate = gameTime.TotalGameTime.TotalSeconds;
-            SoundDisposedAtEnd = Field<SoundEffect>(Game, "backaraa").IsDisposed;
+            SoundDisposed = Field<SoundEffect>(Game, "backaraa").IsDisposed;
         }
 
         public override void Draw(GameTime gameTime)
         {
             if (At12s == null && gameTime.TotalGameTime.TotalSeconds >= 12.5)
-                At12s = BackBufferData();
+                GraphicsDevice.GetBackBufferData(At12s = new Color[1920 * 1080]);
             if (At13s == null && gameTime.TotalGameTime.TotalSeconds >= 13.5)
-                At13s = BackBufferData();
-        }
-
-        Color[] BackBufferData()
-        {
-            var pixels = new Color[1920 * 1080];
-            GraphicsDevice.GetBackBufferData(pixels);
-            return pixels;
+                GraphicsDevice.GetBackBufferData(At13s = new Color[1920 * 1080]);
         }
 
         public static T Field<T>(object owner, string name) =>

@@ -21,7 +21,7 @@ namespace Dermo.Tests
             Assert.True(show.FullScreen);
             Assert.Equal(new Point(1920, 1080), show.BackBuffer);
             Assert.Equal(new Point(1920, 1080), show.Window);
-            Assert.All(show.Assets, Assert.NotNull);
+            Assert.Equal(7, show.Assets.Count(asset => asset != null));
         }
 
         [Fact]
@@ -69,7 +69,7 @@ namespace Dermo.Tests
         {
             Assert.Null(show.RunError);
             Assert.InRange(show.LastUpdate, 22, 22.5);
-            Assert.True(show.SoundDisposedAtEnd);
+            Assert.True(show.SoundDisposed);
         }
     }
 
