@@ -22,7 +22,7 @@ namespace Dermo
             mTexture = pTexture;
             mColor = pColor;
             // Starts inside the screen and is 100 to 199 pixels on each side.
-            mDest = new Rectangle(Game1.rand.Next(5, 1800), Game1.rand.Next(5, 900), Game1.rand.Next(100, 200), Game1.rand.Next(100, 200));
+            mDest = new Rectangle(Game1.rand.Next(5, 1720), Game1.rand.Next(5, 880), Game1.rand.Next(100, 200), Game1.rand.Next(100, 200));
             mSpeed = Game1.rand.Next(12, 20);
             // Each component is between 0.1 and 1.1, so both axes always move and the sprite
             // starts heading right and down.
