@@ -16,22 +16,22 @@ namespace Dermo
     {
         GraphicsDeviceManager graphics;
         SpriteBatch spriteBatch;
-        Texture2D texture, korv, ollonBollen;
+        Texture2D texture, korv, bumz0r;
         Vector2 origin;
-        SoundEffect backaraa;
+        SoundEffect sound;
         public static Random rand = new Random();
         List<Sak> saker;
-        int splash;
-        int fredriksson;
-        int pumba;
-        bool blorp = false, bregott = false, porrtatisen = false;
-        Rectangle Toelt;
-        Rectangle fragglar;
+        int colorIndex;
+        int spawnTimer;
+        int wheatGrowth;
+        bool korvShown = false, wheatShown = false, bumz0rShown = false;
+        Rectangle wheatRect;
+        Rectangle bumz0rRect;
         float rot;
         List<Color> colors;
-        Texture2D barapa, papa, padipom;
-        Vector2 barapaPos, papaPos, padipomPos;
-        bool timon = false;
+        Texture2D peen1, peen2, peen3;
+        Vector2 peen1Pos, peen2Pos, peen3Pos;
+        bool peensShown = false;
         public Game1()
         {
             graphics = new GraphicsDeviceManager(this);
@@ -53,11 +53,11 @@ namespace Dermo
             graphics.ToggleFullScreen();
             texture = Content.Load<Texture2D>("plopp");
             korv = Content.Load<Texture2D>("korv");
-            backaraa = Content.Load<SoundEffect>("marma");
-            ollonBollen = Content.Load<Texture2D>("bumz0r");
-            barapa = Content.Load<Texture2D>("peen1");
-            papa = Content.Load<Texture2D>("peen2");
-            padipom = Content.Load<Texture2D>("peen3");
+            sound = Content.Load<SoundEffect>("marma");
+            bumz0r = Content.Load<Texture2D>("bumz0r");
+            peen1 = Content.Load<Texture2D>("peen1");
+            peen2 = Content.Load<Texture2D>("peen2");
+            peen3 = Content.Load<Texture2D>("peen3");
 
             // Random colours alternate with SaddleBrown, 2000 entries in total, so the background
             // flashes between a random colour and brown on each spawn.
@@ -69,7 +69,7 @@ namespace Dermo
             }
 
             saker.Add(new Sak(texture, new Color(rand.Next(0, 255), rand.Next(0, 255), rand.Next(0, 255))));
-            backaraa.Play();
+            sound.Play();
 
         }
 
@@ -82,50 +82,50 @@ namespace Dermo
 
             // Milliseconds is only the millisecond part of the elapsed TimeSpan, which is enough
             // for per-frame steps under one second.
-            fredriksson += gameTime.ElapsedGameTime.Milliseconds;
+            spawnTimer += gameTime.ElapsedGameTime.Milliseconds;
 
 
-            // The blorp flag makes this setup run once; the images start off-screen to the left or
+            // The korvShown flag makes this setup run once; the images start off-screen to the left or
             // right so they can fly in.
-            if(gameTime.TotalGameTime.TotalMilliseconds >= 3900 && blorp != true)
+            if(gameTime.TotalGameTime.TotalMilliseconds >= 3900 && korvShown != true)
             {
                 origin = new Vector2(korv.Width / 2f, korv.Height / 2f);
                 // The rectangles start as 2x2 at the centre point of korv and grow outward from
                 // there.
-                Toelt = new Rectangle((int)origin.X, (int)origin.Y, 2, 2);
-                fragglar = new Rectangle((int)origin.X, (int)origin.Y, 2, 2);
-                barapaPos = new Vector2(-1000, 100);
-                papaPos = new Vector2(2000, 400);
-                padipomPos = new Vector2(-1000, 800);
-                blorp = true;
+                wheatRect = new Rectangle((int)origin.X, (int)origin.Y, 2, 2);
+                bumz0rRect = new Rectangle((int)origin.X, (int)origin.Y, 2, 2);
+                peen1Pos = new Vector2(-1000, 100);
+                peen2Pos = new Vector2(2000, 400);
+                peen3Pos = new Vector2(-1000, 800);
+                korvShown = true;
             }
 
-            if(blorp == true)
+            if(korvShown == true)
             {
                 rot += 0.04f;
                 // After 3.9 seconds a sprite spawns every 192 ms instead of every 384 ms.
-                if (fredriksson >= 192)
+                if (spawnTimer >= 192)
                 {
                     saker.Add(new Sak(texture, new Color(rand.Next(0, 255), rand.Next(0, 255), rand.Next(0, 255))));
-                    splash++;
-                    fredriksson = 0;
-                    // Wraps the background colour index so colors[splash] in Draw stays in range.
-                    if(splash >= colors.Count)
+                    colorIndex++;
+                    spawnTimer = 0;
+                    // Wraps the background colour index so colors[colorIndex] in Draw stays in range.
+                    if(colorIndex >= colors.Count)
                     {
-                        splash = 0;
+                        colorIndex = 0;
                     }
                 }
             }
             else
             {
-                if (fredriksson >= 384)
+                if (spawnTimer >= 384)
                 {
                     saker.Add(new Sak(texture, new Color(rand.Next(0, 255), rand.Next(0, 255), rand.Next(0, 255))));
-                    splash++;
-                    fredriksson = 0;
-                    if (splash >= colors.Count)
+                    colorIndex++;
+                    spawnTimer = 0;
+                    if (colorIndex >= colors.Count)
                     {
-                        splash = 0;
+                        colorIndex = 0;
                     }
                 }
             }
@@ -140,30 +140,30 @@ namespace Dermo
             // the show ending before a full minute.
             if (gameTime.TotalGameTime.Seconds >= 11)
             {
-                bregott = true;
+                wheatShown = true;
                 // Growth speeds up each frame: on frame n the width grows by 4 + 2n, and X moves
                 // left by half of that, keeping the rectangle centred.
-                pumba++;
-                Toelt.X -= 2 + pumba;
-                Toelt.Y -= 2 + pumba;
-                Toelt.Width += 4 + pumba * 2;
-                Toelt.Height += 4 + pumba * 2;
+                wheatGrowth++;
+                wheatRect.X -= 2 + wheatGrowth;
+                wheatRect.Y -= 2 + wheatGrowth;
+                wheatRect.Width += 4 + wheatGrowth * 2;
+                wheatRect.Height += 4 + wheatGrowth * 2;
                 if(gameTime.TotalGameTime.Seconds >= 13)
                 {
-                    porrtatisen = true;
-                    fragglar.X -= 2;
-                    fragglar.Y -= 2;
-                    fragglar.Width += 4;
-                    fragglar.Height += 4;
+                    bumz0rShown = true;
+                    bumz0rRect.X -= 2;
+                    bumz0rRect.Y -= 2;
+                    bumz0rRect.Width += 4;
+                    bumz0rRect.Height += 4;
                 }
                 if(gameTime.TotalGameTime.Seconds >= 16)
                 {
-                    timon = true;
+                    peensShown = true;
                 }
                 if (gameTime.TotalGameTime.Seconds >= 22)
                 {
                     // Disposes the sound and ends Run at 22 seconds; Program then disposes the game.
-                    backaraa.Dispose();
+                    sound.Dispose();
                     Exit();
                 }
             }
@@ -172,44 +172,44 @@ namespace Dermo
 
         protected override void Draw(GameTime gameTime)
         {
-            graphics.GraphicsDevice.Clear(colors[splash]);
+            graphics.GraphicsDevice.Clear(colors[colorIndex]);
             spriteBatch.Begin();
             foreach (Sak s in saker)
             {
                 s.Draw(spriteBatch);
             }
 
-            if(blorp == true)
+            if(korvShown == true)
             {
                 // Scale (sin(rot + 90) + 1) * 0.5 stays within 0 to 1, so the image pulses between
                 // nothing and full size while spinning opposite to rot.
                 spriteBatch.Draw(korv, origin, null, Color.SaddleBrown, rot *-1, origin, (float)(((Math.Sin(rot + 90) + 1)) * 0.5), SpriteEffects.None, 1);
             }
 
-            if(bregott == true)
+            if(wheatShown == true)
             {
-                spriteBatch.Draw(texture, Toelt, Color.Wheat);
+                spriteBatch.Draw(texture, wheatRect, Color.Wheat);
             }
 
-            if(porrtatisen == true)
+            if(bumz0rShown == true)
             {
-                spriteBatch.Draw(ollonBollen, fragglar, Color.White);
+                spriteBatch.Draw(bumz0r, bumz0rRect, Color.White);
             }
 
-            if(timon == true)
+            if(peensShown == true)
             {
-                spriteBatch.Draw(barapa, barapaPos, Color.White);
+                spriteBatch.Draw(peen1, peen1Pos, Color.White);
                 // Positions advance inside Draw, so their speed is in pixels per drawn frame, not
                 // per update.
-                barapaPos.X += 7;
-                barapaPos.Y += 0.3f;
+                peen1Pos.X += 7;
+                peen1Pos.Y += 0.3f;
 
-                spriteBatch.Draw(papa, papaPos, Color.White);
-                papaPos.X -= 10;
+                spriteBatch.Draw(peen2, peen2Pos, Color.White);
+                peen2Pos.X -= 10;
 
-                spriteBatch.Draw(padipom, padipomPos, Color.White);
-                padipomPos.X += 9;
-                padipomPos.Y += 0.1f;
+                spriteBatch.Draw(peen3, peen3Pos, Color.White);
+                peen3Pos.X += 9;
+                peen3Pos.Y += 0.1f;
                 
             }
 

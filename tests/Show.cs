@@ -58,7 +58,7 @@ namespace Dermo.Tests
                 (count, ms) = (now, 0);
             }
             LastUpdate = gameTime.TotalGameTime.TotalSeconds;
-            SoundDisposed = Field<SoundEffect>(Game, "backaraa").IsDisposed;
+            SoundDisposed = Field<SoundEffect>(Game, "sound").IsDisposed;
         }
 
         public override void Draw(GameTime gameTime)
