@@ -183,7 +183,7 @@ namespace Dermo
             {
                 // Scale (sin(rot + 90) + 1) * 0.5 stays within 0 to 1, so the image pulses between
                 // nothing and full size while spinning opposite to rot.
-                spriteBatch.Draw(korv, origin, null, Color.SaddleBrown, rot *-1, origin, (float)(((Math.Sin(rot + 90) + 1)) * 0.5), SpriteEffects.None, 1);
+                spriteBatch.Draw(korv, origin, null, Color.SaddleBrown, rot *-1, origin, (float)((Math.Sin(rot + 90) + 1) * 0.5), SpriteEffects.None, 1);
             }
 
             if(wheatShown == true)
